@@ -570,9 +570,9 @@ namespace ModularServerDiscovery
         /// <param name="e">Event Arguments</param>
         private void Discovery_button_Click(object sender, EventArgs e)
         {
-            // The environment variable's name is itself a resource string, read from the user
-            // scope; when it is unset, a fixed default console folder is used.
-            string cmmip_path = Environment.GetEnvironmentVariable(_mResourceMgr.GetString("ModularServerConsole", ci), EnvironmentVariableTarget.User);
+            // The environment variable's name is itself a resource string, read from the process
+            // environment; when it is unset, a fixed default console folder is used.
+            string cmmip_path = Environment.GetEnvironmentVariable(_mResourceMgr.GetString("ModularServerConsole", ci), EnvironmentVariableTarget.Process);
             if (string.IsNullOrEmpty(cmmip_path))
                 cmmip_path = "C:\\Program Files\\ExampleVendor\\ModularServerConsole";
 
@@ -634,7 +634,7 @@ namespace ModularServerDiscovery
         {
             // Same console-folder lookup as Discovery_ModularServer, so the result file written
             // here is the one that method reads to detect repeats.
-            string cmmip_path = Environment.GetEnvironmentVariable(_mResourceMgr.GetString("ModularServerConsole", ci), EnvironmentVariableTarget.User);
+            string cmmip_path = Environment.GetEnvironmentVariable(_mResourceMgr.GetString("ModularServerConsole", ci), EnvironmentVariableTarget.Process);
             if (string.IsNullOrEmpty(cmmip_path))
                 cmmip_path = "C:\\Program Files\\ExampleVendor\\ModularServerConsole";
 
@@ -882,7 +882,7 @@ namespace ModularServerDiscovery
             // Stays empty unless an address is both discovered and confirmed by CheckIfSameCMM;
             // that is the only success signal the caller uses.
             string ipAddr = "";
-            string cmmip_path = Environment.GetEnvironmentVariable(_mResourceMgr.GetString("ModularServerConsole", ci), EnvironmentVariableTarget.User);
+            string cmmip_path = Environment.GetEnvironmentVariable(_mResourceMgr.GetString("ModularServerConsole", ci), EnvironmentVariableTarget.Process);
             if (string.IsNullOrEmpty(cmmip_path))
                 cmmip_path = "C:\\Program Files\\ExampleVendor\\ModularServerConsole";
 

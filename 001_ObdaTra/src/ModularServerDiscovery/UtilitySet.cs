@@ -95,7 +95,7 @@ namespace ModularServerDiscovery
             {
                 // Copy from environment var ModularServerConsole
 
-                installPath = Environment.GetEnvironmentVariable("ModularServerConsole", EnvironmentVariableTarget.User);
+                installPath = Environment.GetEnvironmentVariable("ModularServerConsole", EnvironmentVariableTarget.Process);
                 return installPath;
             }
             catch (ArgumentNullException e)

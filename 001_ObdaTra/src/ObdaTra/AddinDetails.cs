@@ -24,7 +24,7 @@ namespace ObdaTra
         public static DetailColumnCollection GetDetails(DataSource businessObj)
         {
             InitializeResources();
-            string InstallLocation = System.Environment.GetEnvironmentVariable(_mResourceMgr.GetString("ModularServerConsole", ci), EnvironmentVariableTarget.User);
+            string InstallLocation = System.Environment.GetEnvironmentVariable(_mResourceMgr.GetString("ModularServerConsole", ci), EnvironmentVariableTarget.Process);
             if (String.IsNullOrEmpty(InstallLocation))
             {
                 InstallLocation = "C:\\Program Files\\Intel\\ModularServerConsole";

@@ -47,7 +47,7 @@ namespace ObdaTra
             //Obtain installed directory
             public static Icon GetComputerIcon(DataSource busiessObj)
             {
-                string targetDir = Environment.GetEnvironmentVariable(_mResourceMgr.GetString("ModularServerConsole",ci),EnvironmentVariableTarget.User);
+                string targetDir = Environment.GetEnvironmentVariable(_mResourceMgr.GetString("ModularServerConsole",ci),EnvironmentVariableTarget.Process);
                 if(targetDir=="")
                 targetDir="C:\\Program Files\\Intel\\ModularServerConsole";
                 if (string.Compare(busiessObj.Status, _mResourceMgr.GetString("OK",ci), true) == 0)
@@ -114,7 +114,7 @@ namespace ObdaTra
             {
               try
               {
-                string targetDir = Environment.GetEnvironmentVariable(_mResourceMgr.GetString("ModularServerConsole", ci), EnvironmentVariableTarget.User);
+                string targetDir = Environment.GetEnvironmentVariable(_mResourceMgr.GetString("ModularServerConsole", ci), EnvironmentVariableTarget.Process);
                 if (targetDir == "")
                     targetDir = "C:\\Program Files\\Intel\\ModularServerConsole";
                 if (businessObj.DatasourceName == _mResourceMgr.GetString("ManagmentModule",ci))

@@ -113,7 +113,7 @@ namespace ObdaTra
 
 		private static Icon GetChassisManagementIcon(ReadOnlyCollection<DataSource> businessObjs)
 		{
-			string instDir = System.Environment.GetEnvironmentVariable(_mResourceMgr.GetString("ModularServerConsole",ci),EnvironmentVariableTarget.User);
+			string instDir = System.Environment.GetEnvironmentVariable(_mResourceMgr.GetString("ModularServerConsole",ci),EnvironmentVariableTarget.Process);
 			if (string.IsNullOrEmpty(instDir))
 			{
 				instDir = "C:\\Program Files\\Intel\\ModularServerConsole";
@@ -130,7 +130,7 @@ namespace ObdaTra
 		
 		private static Icon GetChassisPowerandCoolingIcon(ReadOnlyCollection<DataSource> businessObjs)
 		{
-			string instDir = System.Environment.GetEnvironmentVariable(_mResourceMgr.GetString("ModularServerConsole",ci),EnvironmentVariableTarget.User);
+			string instDir = System.Environment.GetEnvironmentVariable(_mResourceMgr.GetString("ModularServerConsole",ci),EnvironmentVariableTarget.Process);
 			if (string.IsNullOrEmpty(instDir))
 			{
 				instDir = "C:\\Program Files\\Intel\\ModularServerConsole";
@@ -147,7 +147,7 @@ namespace ObdaTra
 		
 		private static Icon GetChassisStorageModuleEthernetSwitchsIcon(ReadOnlyCollection<DataSource> busiessObjs)
 		{
-			string instDir = System.Environment.GetEnvironmentVariable(_mResourceMgr.GetString("ModularServerConsole",ci),EnvironmentVariableTarget.User);
+			string instDir = System.Environment.GetEnvironmentVariable(_mResourceMgr.GetString("ModularServerConsole",ci),EnvironmentVariableTarget.Process);
 			if (string.IsNullOrEmpty(instDir))
 			{
 				instDir = "C:\\Program Files\\Intel\\ModularServerConsole";
@@ -164,7 +164,7 @@ namespace ObdaTra
 		
 		private static Icon GetComputeModulesIcon(ReadOnlyCollection<DataSource> businessObjs)
 		{
-			string instDir = System.Environment.GetEnvironmentVariable(_mResourceMgr.GetString("ModularServerConsole",ci),EnvironmentVariableTarget.User);
+			string instDir = System.Environment.GetEnvironmentVariable(_mResourceMgr.GetString("ModularServerConsole",ci),EnvironmentVariableTarget.Process);
 			if (string.IsNullOrEmpty(instDir))
 			{
 				instDir = "C:\\Program Files\\Intel\\ModularServerConsole";
@@ -180,7 +180,7 @@ namespace ObdaTra
 		}
 		private static Icon GetStorageIcon(ReadOnlyCollection<DataSource> businessObjs)
 		{
-			string instDir = System.Environment.GetEnvironmentVariable(_mResourceMgr.GetString("ModularServerConsole",ci),EnvironmentVariableTarget.User);
+			string instDir = System.Environment.GetEnvironmentVariable(_mResourceMgr.GetString("ModularServerConsole",ci),EnvironmentVariableTarget.Process);
 			if (string.IsNullOrEmpty(instDir))
 			{
 				instDir = "C:\\Program Files\\Intel\\ModularServerConsole";

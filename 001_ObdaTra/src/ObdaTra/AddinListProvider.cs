@@ -27,7 +27,7 @@ namespace ObdaTra
         {
             InitializeResources();
             _refreshInterval = RefreshInterval;
-            sInstallPath = Environment.GetEnvironmentVariable(_mResourceMgr.GetString("ModularServerConsole", ci), EnvironmentVariableTarget.User);
+            sInstallPath = Environment.GetEnvironmentVariable(_mResourceMgr.GetString("ModularServerConsole", ci), EnvironmentVariableTarget.Process);
         }
 
         /// <summary>

@@ -26,7 +26,7 @@ namespace ObdaTra
                 {
 
                     InitializeResources();
-                    string targetDir = Environment.GetEnvironmentVariable(_mResourceMgr.GetString("ModularServerConsole",ci), EnvironmentVariableTarget.User);
+                    string targetDir = Environment.GetEnvironmentVariable(_mResourceMgr.GetString("ModularServerConsole",ci), EnvironmentVariableTarget.Process);
                     if (string.IsNullOrEmpty(targetDir))
                         targetDir = "C:\\Program Files\\Intel\\ModularServerConsole";
 
@@ -66,7 +66,7 @@ namespace ObdaTra
                    
                     try
                     {
-                        string targetDir = Environment.GetEnvironmentVariable("ModularServerConsole", EnvironmentVariableTarget.User);
+                        string targetDir = Environment.GetEnvironmentVariable("ModularServerConsole", EnvironmentVariableTarget.Process);
                         if (string.IsNullOrEmpty(targetDir))
                         {
                             targetDir = "C:\\Program Files\\Intel\\ModularServerConsole";
@@ -107,7 +107,7 @@ namespace ObdaTra
                     try
                     {
                         ModularCache driveCache = new ModularCache();
-                        string targetDir = Environment.GetEnvironmentVariable("ModularServerConsole", EnvironmentVariableTarget.User);
+                        string targetDir = Environment.GetEnvironmentVariable("ModularServerConsole", EnvironmentVariableTarget.Process);
                         if (string.IsNullOrEmpty(targetDir))
                         {
                             targetDir = "C:\\Program Files\\Intel\\ModularServerConsole";
@@ -144,7 +144,7 @@ namespace ObdaTra
                     {
 
                         
-                        string targetDir = Environment.GetEnvironmentVariable(_mResourceMgr.GetString("ModularServerConsole",ci), EnvironmentVariableTarget.User);
+                        string targetDir = Environment.GetEnvironmentVariable(_mResourceMgr.GetString("ModularServerConsole",ci), EnvironmentVariableTarget.Process);
                         string ipadress="";
                         if (targetDir == "")
                         targetDir = "C:\\Program Files\\Intel\\ModularServerConsole";

@@ -1010,7 +1010,7 @@ namespace ObdaTra
             DataSource rcvr = new DataSource();
             try
             {
-                string installDir = Environment.GetEnvironmentVariable(_mResourceMgr.GetString("ModularServerConsole", ci), EnvironmentVariableTarget.User);
+                string installDir = Environment.GetEnvironmentVariable(_mResourceMgr.GetString("ModularServerConsole", ci), EnvironmentVariableTarget.Process);
                 if (installDir == "")
                 {
                     installDir = "C:\\Program Files\\Intel\\ModularServerConsole";
