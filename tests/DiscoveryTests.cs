@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Reflection;
+using System.Text;
 using System.Windows.Forms;
 using ModularServerDiscovery;
 using Xunit;
@@ -45,6 +48,212 @@ namespace ModularServer.Tests
             finally
             {
                 error.SetValue(null, false);
+            }
+        }
+    
+        static bool Call(string method, params object[] args)
+        {
+            using (Discovery form = new Discovery())
+            {
+                return (bool)typeof(Discovery).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, args);
+            }
+        }
+
+        static string LocalMac()
+        {
+            using (Discovery form = new Discovery())
+            {
+                return form.GetCurrentMACAddress();
+            }
+        }
+
+        /// <summary>
+        /// Runs the dialog as Program does: the address (or, with end, the range) and the community
+        /// typed in, the Discover button clicked; the messages shown come back, with the exit code.
+        /// </summary>
+        static List<string> Discover(string address, string end, string community, out int returnVal)
+        {
+            Discovery discovery = null;
+            List<string> messages = MessageBoxes.Run(() => discovery = new Discovery(), form =>
+            {
+                if (end != null)
+                {
+                    Field<RadioButton>(form, "Rnd_Range").Checked = true;
+                    Field<TextBox>(form, "Start_IP").Text = address;
+                    Field<TextBox>(form, "End_IP").Text = end;
+                }
+                else
+                {
+                    Field<MaskedTextBox>(form, "CMM_IPOrHostName").Text = address;
+                }
+                Field<TextBox>(form, "textBox_SNMP").Text = community;
+                Field<Button>(form, "Discovery_button").PerformClick();
+            });
+            returnVal = discovery.ReturnVal;
+            return messages;
+        }
+
+        [Fact]
+        public void D2_ByAddressSavesTheModuleHoldingThisMachine()
+        {
+            using (TestInstall install = new TestInstall())
+            {
+                install.Chassis("127.0.0.5", "secret", TestInstall.MacAnswer(1, "001122334455") + TestInstall.MacAnswer(4, LocalMac()));
+                int returnVal;
+                List<string> messages = Discover("127.0.0.5", null, "secret", out returnVal);
+                Assert.Equal(new[] { "Modular server discovery is successful." }, messages);
+                Assert.Equal(0, returnVal);
+                Assert.Equal("127.0.0.5", install.Read("CMMIP.txt").Trim());
+                Assert.Equal("secret", install.Read("CommunityString.txt").Trim());
+            }
+        }
+
+        [Fact]
+        public void D3_ByHostNameSavesTheResolvedAddress()
+        {
+            using (TestInstall install = new TestInstall())
+            {
+                string address = UtilitySet.GetIPAddress("localhost");
+                install.Chassis(address, "public", TestInstall.MacAnswer(2, LocalMac()));
+                int returnVal;
+                List<string> messages = Discover("localhost", null, "public", out returnVal);
+                Assert.Equal(new[] { "Modular server discovery is successful." }, messages);
+                Assert.Equal(0, returnVal);
+                Assert.Equal(address, install.Read("CMMIP.txt").Trim());
+            }
+        }
+
+        [Fact]
+        public void D4_ByRangeSavesTheFirstConfirmedAddress()
+        {
+            using (TestInstall install = new TestInstall())
+            {
+                install.Chassis("127.0.0.4", "public", TestInstall.MacAnswer(1, "001122334455"));
+                install.Chassis("127.0.0.6", "public", TestInstall.MacAnswer(6, LocalMac()));
+                install.Chassis("127.0.0.7", "public", TestInstall.MacAnswer(6, LocalMac()));
+                int returnVal;
+                List<string> messages = Discover("127.0.0.3", "127.0.0.9", "public", out returnVal);
+                Assert.Equal(new[] { "Modular server discovery is successful." }, messages);
+                Assert.Equal(0, returnVal);
+                Assert.Equal("127.0.0.6", install.Read("CMMIP.txt").Trim());
+            }
+        }
+
+        [Theory]
+        [InlineData("127.0.0.5", null)]
+        [InlineData("127.0.0.2", "127.0.0.8")]
+        public void D5_AnAddressAlreadySavedIsReportedAndKept(string address, string end)
+        {
+            using (TestInstall install = new TestInstall())
+            {
+                install.Write("CMMIP.txt", "127.0.0.5\n");
+                int returnVal;
+                List<string> messages = Discover(address, end, "public", out returnVal);
+                Assert.Equal(new[] { "This modular server has already been discovered." }, messages);
+                Assert.Equal(1, returnVal);
+                Assert.Equal("127.0.0.5", install.Read("CMMIP.txt").Trim());
+            }
+        }
+
+        [Theory]
+        [InlineData("127.0.0.5", null, "ab", "Enter a valid SNMP community string.")]
+        [InlineData("1.2.3", null, "public", "Enter a valid modular server IP address or host name.")]
+        [InlineData("127.0.0.9", "127.0.0.3", "public", "Enter a valid IP address range: the start and end addresses must share the first three octets and the start must be lower than the end.")]
+        [InlineData("127.0.0.8", null, "public", "The entered IP address is not a modular server, or the community string does not match.")]
+        [InlineData("127.0.0.5", null, "other", "The entered IP address is not a modular server, or the community string does not match.")]
+        [InlineData("127.0.0.7", null, "public", "The entered management module does not manage this system.")]
+        [InlineData("127.0.0.1", "127.0.0.3", "public", "The entered IP address is not a modular server, or the community string does not match.")]
+        public void D6_RefusalsShowTheirMessageAndSaveNoAddress(string address, string end, string community, string message)
+        {
+            using (TestInstall install = new TestInstall())
+            {
+                install.Chassis("127.0.0.5", "public", TestInstall.MacAnswer(1, LocalMac()));
+                install.Chassis("127.0.0.7", "public", TestInstall.MacAnswer(1, "001122334455"));
+                int returnVal;
+                List<string> messages = Discover(address, end, community, out returnVal);
+                Assert.Equal(new[] { message }, messages);
+                Assert.Equal(1, returnVal);
+                Assert.False(File.Exists(Path.Combine(install.Dir, "CMMIP.txt")) && install.Read("CMMIP.txt").Trim() != "");
+            }
+        }
+
+        [Theory]
+        [InlineData("10.0.0.1", true)]
+        [InlineData("255.255.255.255", true)]
+        [InlineData("256.1.1.1", false)]
+        [InlineData("10.0.0.256", false)]
+        [InlineData("1.0.0.1", false)]
+        [InlineData("10.0.0", false)]
+        [InlineData("", false)]
+        public void ValidIPAddressChecksFormAndOctets(string ip, bool valid)
+        {
+            using (new TestInstall())
+            {
+                Assert.Equal(valid, Call("ValidIPAddress", ip));
+            }
+        }
+
+        [Theory]
+        [InlineData("cmm-01.example", true)]
+        [InlineData("abcd", true)]
+        [InlineData("abc", false)]
+        [InlineData("1cmm", false)]
+        [InlineData("cmm 01", false)]
+        [InlineData("", false)]
+        public void HostNamesStartWithALetterAndHaveFourCharacters(string name, bool valid)
+        {
+            using (new TestInstall())
+            {
+                Assert.Equal(valid, Call("ValidateHostName", name));
+                Assert.Equal(valid, Call("ValidIPAddressOrHostName", name));
+            }
+        }
+
+        [Theory]
+        [InlineData("10.1.2.3", "10.1.2.200", true)]
+        [InlineData("10.1.2.3", "10.1.2.3", false)]
+        [InlineData("10.1.2.9", "10.1.2.3", false)]
+        [InlineData("10.1.2.3", "10.1.3.9", false)]
+        [InlineData("10.1.2.3", "", false)]
+        public void ValidateIPRangeNeedsTheSameThreeOctetsAndARisingEnd(string start, string end, bool valid)
+        {
+            using (new TestInstall())
+            {
+                Assert.Equal(valid, Call("ValidateIPRange", start, end));
+            }
+        }
+
+        [Fact]
+        public void CheckIfSameCMMRetriesWithTheSizeAnAnswerNeeds()
+        {
+            using (TestInstall install = new TestInstall())
+            {
+                StringBuilder padding = new StringBuilder();
+                for (int i = 0; i < 1200; i++)
+                {
+                    padding.Append("<binaryValue>FFFFFFFFFFFF</binaryValue>");
+                }
+                install.Chassis("127.0.0.5", "public", TestInstall.MacAnswer(1, "001122334455").Replace("</serverMac>", padding + "</serverMac>")
+                    + TestInstall.MacAnswer(2, LocalMac() + "</binaryValue>" + padding + "<binaryValue>"));
+                using (Discovery form = new Discovery())
+                {
+                    SafeNativeMethods.InitializeServerMgmtAPI(Path.Combine(install.Dir, "MultiFlexMgmtSDK.log"));
+                    Assert.True(form.CheckIfSameCMM("127.0.0.5", "public"));
+                }
+            }
+        }
+
+        [Fact]
+        public void CheckIfSameCMMRefusesAModuleWhoseBladesHaveOtherMacs()
+        {
+            using (TestInstall install = new TestInstall())
+            {
+                install.Chassis("127.0.0.5", "public", TestInstall.MacAnswer(1, "001122334455") + TestInstall.MacAnswer(6, "00112233445A"));
+                using (Discovery form = new Discovery())
+                {
+                    SafeNativeMethods.InitializeServerMgmtAPI(Path.Combine(install.Dir, "MultiFlexMgmtSDK.log"));
+                    Assert.False(form.CheckIfSameCMM("127.0.0.5", "public"));
+                }
             }
         }
     }

@@ -28,6 +28,38 @@ namespace ModularServer.Tests
                 File.Copy(file, Path.Combine(resources, Path.GetFileName(file)));
             }
             Environment.SetEnvironmentVariable("ModularServerConsole", Dir);
+            Directory.CreateDirectory(ChassisDir);
+            Environment.SetEnvironmentVariable("MULTIFLEXMGMT_CHASSIS_DIR", ChassisDir);
+        }
+
+        /// <summary>
+        /// Where the management library's stand-in finds the chassis descriptions.
+        /// </summary>
+        public string ChassisDir
+        {
+            get { return Path.Combine(Dir, "chassis"); }
+        }
+
+        /// <summary>
+        /// Describes the chassis at address: its community and the answers given as XML elements.
+        /// </summary>
+        public void Chassis(string address, string community, string answers)
+        {
+            File.WriteAllText(Path.Combine(ChassisDir, address + ".xml"), "<chassis community=\"" + community + "\">" + answers + "</chassis>");
+        }
+
+        /// <summary>
+        /// The answer holding one blade's server MAC.
+        /// </summary>
+        public static string MacAnswer(int blade, string mac)
+        {
+            return "<IntelSrvrMgmt_MMGetComputerSystemMacInfo deviceType=\"2\" deviceID=\"" + blade + "\"><COMPUTER_SYSTEM_MAC_INFO><serverMac><binaryValue>"
+                + mac + "</binaryValue></serverMac></COMPUTER_SYSTEM_MAC_INFO></IntelSrvrMgmt_MMGetComputerSystemMacInfo>";
+        }
+
+        public void Write(string name, string text)
+        {
+            File.WriteAllText(Path.Combine(Dir, name), text);
         }
 
         public string Read(string name)
@@ -38,6 +70,7 @@ namespace ModularServer.Tests
         public void Dispose()
         {
             Environment.SetEnvironmentVariable("ModularServerConsole", null);
+            Environment.SetEnvironmentVariable("MULTIFLEXMGMT_CHASSIS_DIR", null);
             Directory.Delete(Dir, true);
         }
     }

@@ -20,5 +20,15 @@ namespace IPAddressControlLib
         /// Whether the height follows the font; kept as set.
         /// </summary>
         public bool AutoHeight { get; set; }
+
+        /// <summary>
+        /// The dotted address. "..." is the text of an address whose four octets are all empty, so
+        /// it shows as an empty box.
+        /// </summary>
+        public override string Text
+        {
+            get { return base.Text; }
+            set { base.Text = value == "..." ? "" : value; }
+        }
     }
 }
