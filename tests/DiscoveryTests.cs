@@ -74,20 +74,25 @@ namespace ModularServer.Tests
         static List<string> Discover(string address, string end, string community, out int returnVal)
         {
             Discovery discovery = null;
-            List<string> messages = MessageBoxes.Run(() => discovery = new Discovery(), form =>
+            List<string> messages = MessageBoxes.Run(() =>
             {
-                if (end != null)
+                discovery = new Discovery();
+                discovery.Shown += (s, e) =>
                 {
-                    Field<RadioButton>(form, "Rnd_Range").Checked = true;
-                    Field<TextBox>(form, "Start_IP").Text = address;
-                    Field<TextBox>(form, "End_IP").Text = end;
-                }
-                else
-                {
-                    Field<MaskedTextBox>(form, "CMM_IPOrHostName").Text = address;
-                }
-                Field<TextBox>(form, "textBox_SNMP").Text = community;
-                Field<Button>(form, "Discovery_button").PerformClick();
+                    if (end != null)
+                    {
+                        Field<RadioButton>(discovery, "Rnd_Range").Checked = true;
+                        Field<TextBox>(discovery, "Start_IP").Text = address;
+                        Field<TextBox>(discovery, "End_IP").Text = end;
+                    }
+                    else
+                    {
+                        Field<MaskedTextBox>(discovery, "CMM_IPOrHostName").Text = address;
+                    }
+                    Field<TextBox>(discovery, "textBox_SNMP").Text = community;
+                    Field<Button>(discovery, "Discovery_button").PerformClick();
+                };
+                Application.Run(discovery);
             });
             returnVal = discovery.ReturnVal;
             return messages;
@@ -113,7 +118,7 @@ namespace ModularServer.Tests
         {
             using (TestInstall install = new TestInstall())
             {
-                string address = UtilitySet.GetIPAddress("localhost");
+                string address = System.Net.Dns.GetHostEntry("localhost").AddressList[0].ToString();
                 install.Chassis(address, "public", TestInstall.MacAnswer(2, LocalMac()));
                 int returnVal;
                 List<string> messages = Discover("localhost", null, "public", out returnVal);

@@ -9,46 +9,48 @@ using System.Windows.Forms;
 namespace ModularServer.Tests
 {
     /// <summary>
-    /// Runs a form as Program runs it, on a UI thread of its own, reading and closing each message
-    /// box that appears meanwhile. A form that is still open once its messages have been answered and
-    /// a second has passed quietly is closed, as a user would close it.
+    /// Runs work on a UI thread of its own, reading and closing each message box that appears
+    /// meanwhile. A form that work runs and that is still open once its messages have been answered
+    /// and a second has passed quietly is closed, as a user would close it.
     /// </summary>
     public static class MessageBoxes
     {
-        public static List<string> Run(Func<Form> create, Action<Form> start)
+        public static List<string> Run(Action work)
         {
             List<string> messages = new List<string>();
             Exception failure = null;
             Thread ui = new Thread(() =>
             {
-                try
+                Stopwatch quiet = Stopwatch.StartNew();
+                Stopwatch total = Stopwatch.StartNew();
+                System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+                timer.Tick += (s, e) =>
                 {
-                    Form form = create();
-                    Stopwatch quiet = Stopwatch.StartNew();
-                    Stopwatch total = Stopwatch.StartNew();
-                    System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
-                    timer.Tick += (s, e) =>
+                    foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
                     {
-                        foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f != form).ToList())
+                        FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                        if (text != null)
                         {
-                            messages.Add(Text(box));
-                            box.Close();
+                            messages.Add((string)text.GetValue(form));
+                            form.Close();
                             quiet.Restart();
                         }
-                        if ((messages.Count > 0 && quiet.ElapsedMilliseconds > 1000) || total.ElapsedMilliseconds > 30000)
+                        else if ((messages.Count > 0 && quiet.ElapsedMilliseconds > 1000) || total.ElapsedMilliseconds > 30000)
                         {
                             form.Close();
                         }
-                    };
-                    form.Shown += (s, e) => { timer.Start(); start(form); };
-                    Application.Run(form);
-                    timer.Dispose();
-                    form.Dispose();
+                    }
+                };
+                timer.Start();
+                try
+                {
+                    work();
                 }
                 catch (Exception e)
                 {
                     failure = e;
                 }
+                timer.Dispose();
             });
             ui.SetApartmentState(ApartmentState.STA);
             ui.Start();
@@ -58,15 +60,6 @@ namespace ModularServer.Tests
                 throw failure;
             }
             return messages;
-        }
-
-        /// <summary>
-        /// The message a box shows (Mono's message box keeps it apart from the window title).
-        /// </summary>
-        static string Text(Form box)
-        {
-            FieldInfo text = box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-            return text != null ? (string)text.GetValue(box) : box.Text;
         }
     }
 }

@@ -19,6 +19,16 @@ namespace ModularServer.Tests
 
         public readonly string Dir = Path.Combine(Path.GetTempPath(), "msc-test-" + Guid.NewGuid().ToString("N"));
 
+        /// <summary>
+        /// The management library is initialized once a process, and the add-in checks the saved
+        /// module only where its own call was the first; initializing it here keeps the tests
+        /// independent of their order.
+        /// </summary>
+        static TestInstall()
+        {
+            ObdaTra.SafeNativeMethods.InitializeServerMgmtAPI(Path.Combine(Path.GetTempPath(), "MultiFlexMgmtSDK.log"));
+        }
+
         public TestInstall()
         {
             string resources = Path.Combine(Dir, "Resources", "ENU");
