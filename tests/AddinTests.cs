@@ -1,4 +1,7 @@
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
 using System.Linq;
 using Microsoft.EssentialBusinessServer.Console.ObjectModel;
 using ObdaTra;
@@ -13,15 +16,20 @@ namespace ModularServer.Tests
         /// <summary>
         /// Polls the page's provider once, as the console does, with the messages shown meanwhile.
         /// </summary>
-        static List<DataSource> Poll(out List<string> messages)
+        internal static PageContent<DataSource> Content()
         {
-            PageContent<DataSource> content = (PageContent<DataSource>)new AddinPage("").Content;
+            return (PageContent<DataSource>)new AddinPage("").Content;
+        }
+
+        internal static List<DataSource> Poll(out List<string> messages)
+        {
+            PageContent<DataSource> content = Content();
             List<DataSource> rows = null;
             messages = MessageBoxes.Run(() => rows = content.Provider.Poll().ToList());
             return rows;
         }
 
-        static TestInstall Saved(string answers)
+        internal static TestInstall Saved(string answers)
         {
             TestInstall install = new TestInstall();
             install.Chassis("127.0.0.5", "public", answers);
@@ -30,7 +38,7 @@ namespace ModularServer.Tests
             return install;
         }
 
-        static DataSource Row(List<DataSource> rows, string name)
+        internal static DataSource Row(List<DataSource> rows, string name)
         {
             return rows.Single(r => r.DatasourceName == name);
         }
@@ -62,9 +70,31 @@ namespace ModularServer.Tests
             }
         }
 
-        static string Servers()
+        [Fact]
+        public void A2_AtStartASavedModuleThatNoLongerAnswersIsCleared()
         {
-            return Chassis.With(23, 0, 0, 0, 0, 0)
+            using (TestInstall install = new TestInstall())
+            {
+                install.Write("CMMIP.txt", "127.0.0.9\n");
+                Process console = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(TestInstall.BuiltInstallDir, "ConsoleStandIn.exe") + "\"") { UseShellExecute = false });
+                try
+                {
+                    for (int i = 0; i < 300 && install.Read("CMMIP.txt").Trim() != ""; i++)
+                    {
+                        Thread.Sleep(100);
+                    }
+                    Assert.Equal("", install.Read("CMMIP.txt").Trim());
+                }
+                finally
+                {
+                    console.Kill();
+                }
+            }
+        }
+
+        internal static string Servers()
+        {
+            return Chassis.With(23, 3, 3, 7, 3, 4)
                 .Blade(1, "srv1", "ON", "ServerMediumBusinessManagement", "OK")
                 .Blade(2, "srv2", "on", "SQLServer", "OK")
                 .Blade(3, "srv3", "OFF", "ServerMediumBusinessMessaging", "WARNING")

@@ -113,7 +113,7 @@ namespace ObdaTra
                             targetDir = "C:\\Program Files\\Intel\\ModularServerConsole";
                         }
 
-                        string modularServerDiscoveryLoc = targetDir + "\\ModularServerDiscovery.exe";
+                        string modularServerDiscoveryLoc = Path.Combine(targetDir, "ModularServerDiscovery.exe");
                         Process discoveryProcess = new Process();
                         discoveryProcess.StartInfo.FileName = modularServerDiscoveryLoc;
 
