@@ -87,7 +87,10 @@ namespace ModularServer.Tests
                 }
                 finally
                 {
-                    console.Kill();
+                    if (!console.HasExited)
+                    {
+                        console.Kill();
+                    }
                 }
             }
         }
