@@ -242,7 +242,6 @@ namespace ModularServer.Tests
                     + TestInstall.MacAnswer(2, LocalMac() + "</binaryValue>" + padding + "<binaryValue>"));
                 using (Discovery form = new Discovery())
                 {
-                    SafeNativeMethods.InitializeServerMgmtAPI(Path.Combine(install.Dir, "MultiFlexMgmtSDK.log"));
                     Assert.True(form.CheckIfSameCMM("127.0.0.5", "public"));
                 }
             }
@@ -256,7 +255,6 @@ namespace ModularServer.Tests
                 install.Chassis("127.0.0.5", "public", TestInstall.MacAnswer(1, "001122334455") + TestInstall.MacAnswer(6, "00112233445A"));
                 using (Discovery form = new Discovery())
                 {
-                    SafeNativeMethods.InitializeServerMgmtAPI(Path.Combine(install.Dir, "MultiFlexMgmtSDK.log"));
                     Assert.False(form.CheckIfSameCMM("127.0.0.5", "public"));
                 }
             }
