@@ -98,7 +98,7 @@ namespace ObdaTra
                     tr1.Close();
 
                     /********* First validate if the input CMMIP address */
-                    int lInit = SafeNativeMethods.InitializeServerMgmtAPI(sInstallPath + "MultiFlexMgmtSDK.log");
+                    int lInit = SafeNativeMethods.InitializeServerMgmtAPI(sInstallPath + @"\MultiFlexMgmtSDK.log");
                     if (lInit != 5)
                     {
                         // Input the MM IP Address and Community String to do a quick validation.

@@ -149,7 +149,7 @@ namespace ObdaTra
                         if (targetDir == "")
                         targetDir = "C:\\Program Files\\Intel\\ModularServerConsole";
                         string cmmipath = targetDir + "\\CMMIP.txt";
-                        string modularserveruipath = targetDir + "\\UILauncher.exe";
+                        string modularserveruipath = Path.Combine(targetDir, "UILauncher.exe");
                         if(!File.Exists(cmmipath))
                         {
                             TextWriter twcmmIp = new StreamWriter(cmmipath);
