@@ -58,6 +58,16 @@ namespace ModularServer.Tests
                 File.Delete(Path.Combine(install.Dir, "Resources", "ENU", "Resources.ini"));
                 Assert.Equal("Modular Server", new AddinPage("").Name);
             }
+
+            // With no install folder there are no resources: the page opens empty.
+            AddinPage bare = new AddinPage("");
+            Assert.Null(bare.Name);
+            Assert.Null(bare.Description);
+            PageContent<DataSource> content = (PageContent<DataSource>)bare.Content;
+            Assert.Empty(content.Columns);
+            Assert.Empty(content.Tasks);
+            Assert.Empty(content.Provider.Poll());
+            Assert.Empty(content.Details(new DataSource()));
         }
 
         [Fact]
@@ -97,9 +107,10 @@ namespace ModularServer.Tests
                 Assert.Equal("Datasource Status", groupings.DefaultGrouping.Name);
                 foreach (DataSource row in rows)
                 {
-                    ListGroup<DataSource> group = groupings.DefaultGrouping.GroupProvider(row);
+                    ListGroup<DataSource> group = groupings[0].GroupProvider(row);
                     Assert.Equal(row.Type, group.Name);
                     Assert.NotNull(group.IconProvider(rows.Where(r => r.Type == row.Type).ToList().AsReadOnly()));
+                    Assert.Equal(row.Status, groupings.DefaultGrouping.GroupProvider(row).Name);
                 }
                 Assert.Equal(new[] { "Chassis Management", "Chassis Power and Cooling", "Chassis Storage Modules and Ethernet Switches", "Compute Modules", "Storage" },
                     rows.Select(r => r.Type).Distinct().OrderBy(t => t));

@@ -23,7 +23,8 @@ namespace ObdaTra
 
         public static DetailColumnCollection GetDetails(DataSource businessObj)
         {
-            InitializeResources();
+            if (!InitializeResources())
+                return new DetailColumnCollection();
             string InstallLocation = System.Environment.GetEnvironmentVariable(_mResourceMgr.GetString("ModularServerConsole", ci), EnvironmentVariableTarget.Process);
             if (String.IsNullOrEmpty(InstallLocation))
             {

@@ -21,7 +21,8 @@ namespace ObdaTra
             /// <returns></returns>
             public static ListColumnCollection<DataSource> CreateColumns()
             {
-                InitializeResources();
+                if (!InitializeResources())
+                    return new ListColumnCollection<DataSource>();
 
                 ListColumnCollection<DataSource> columns = new ListColumnCollection<DataSource>();
                 ListColumn<DataSource> column = null;
@@ -48,7 +49,7 @@ namespace ObdaTra
             public static Icon GetComputerIcon(DataSource busiessObj)
             {
                 string targetDir = Environment.GetEnvironmentVariable(_mResourceMgr.GetString("ModularServerConsole",ci),EnvironmentVariableTarget.Process);
-                if(targetDir=="")
+                if(string.IsNullOrEmpty(targetDir))
                 targetDir="C:\\Program Files\\Intel\\ModularServerConsole";
                 if (string.Compare(busiessObj.Status, _mResourceMgr.GetString("OK",ci), true) == 0)
                 {
@@ -115,7 +116,7 @@ namespace ObdaTra
               try
               {
                 string targetDir = Environment.GetEnvironmentVariable(_mResourceMgr.GetString("ModularServerConsole", ci), EnvironmentVariableTarget.Process);
-                if (targetDir == "")
+                if (string.IsNullOrEmpty(targetDir))
                     targetDir = "C:\\Program Files\\Intel\\ModularServerConsole";
                 if (businessObj.DatasourceName == _mResourceMgr.GetString("ManagmentModule",ci))
                 {

@@ -45,7 +45,7 @@ namespace ObdaTra
 		}
 		private static ListGroup<DataSource> GetObjectListGroup1(DataSource businessObj)
 		{
-			ListGroup<DataSource> dsGroup = new ListGroup<DataSource>(businessObj.Type);
+			ListGroup<DataSource> dsGroup = new ListGroup<DataSource>(businessObj.Status);
 			
 			try
 			{

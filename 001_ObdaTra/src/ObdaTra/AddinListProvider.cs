@@ -25,9 +25,9 @@ namespace ObdaTra
         public AddinListProvider(int RefreshInterval)
             : base(new TimeSpan(RefreshInterval, 0, 0), new ItemEqualityComparer())
         {
-            InitializeResources();
             _refreshInterval = RefreshInterval;
-            sInstallPath = Environment.GetEnvironmentVariable(_mResourceMgr.GetString("ModularServerConsole", ci), EnvironmentVariableTarget.Process);
+            if (InitializeResources())
+                sInstallPath = Environment.GetEnvironmentVariable(_mResourceMgr.GetString("ModularServerConsole", ci), EnvironmentVariableTarget.Process);
         }
 
         /// <summary>
@@ -37,6 +37,11 @@ namespace ObdaTra
         protected override ICollection<DataSource> GetData()
         {
             List<DataSource> objList = new List<DataSource>();
+            // Without the install folder's resources there is nothing to show.
+            if (!InitializeResources())
+            {
+                return objList;
+            }
 
             if (string.IsNullOrEmpty(sInstallPath))
             {
@@ -439,6 +444,7 @@ namespace ObdaTra
                                     trMgt.Close();
                                     objList.Add(bf.DisplayServer6(bf));
                                 }
+                                trMgt.Close();
                             }
 
                             //SECURITY
@@ -631,6 +637,7 @@ namespace ObdaTra
                                     trSecurity.Close();
                                     objList.Add(bf.DisplayServer6(bf));
                                 }
+                                trSecurity.Close();
                             }
 
                             //MESSAGING
@@ -825,6 +832,7 @@ namespace ObdaTra
                                     trMsg.Close();
                                     objList.Add(bf.DisplayServer6(bf));
                                 }
+                                trMsg.Close();
                             }
 
                             //SQL
@@ -1015,6 +1023,7 @@ namespace ObdaTra
                                     trSQL.Close();
                                     objList.Add(bf.DisplayServer6(bf));
                                 }
+                                trSQL.Close();
                             }
 
                             objList.Add(bf.DisplayCentroVirtualDrive(bf));

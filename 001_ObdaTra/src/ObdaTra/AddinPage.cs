@@ -25,7 +25,8 @@ namespace ObdaTra
             }
             private static string GetPageNameString()
             {
-                InitializeResources();
+                if (!InitializeResources())
+                    return null;
 
                 string id = "1";
                 string modularserver = _mResourceMgr.GetString("ModularServer",ci);
@@ -96,7 +97,8 @@ namespace ObdaTra
             }
             private static string GetDiscriptionString()
             {
-                InitializeResources();
+                if (!InitializeResources())
+                    return null;
                 return _mResourceMgr.GetString("ModularServerDescription", ci);
             }
             /// <summary>

@@ -25,7 +25,8 @@ namespace ObdaTra
                 public static TaskCollection CreateTasks()
                 {
 
-                    InitializeResources();
+                    if (!InitializeResources())
+                        return new TaskCollection();
                     string targetDir = Environment.GetEnvironmentVariable(_mResourceMgr.GetString("ModularServerConsole",ci), EnvironmentVariableTarget.Process);
                     if (string.IsNullOrEmpty(targetDir))
                         targetDir = "C:\\Program Files\\Intel\\ModularServerConsole";
@@ -128,6 +129,7 @@ namespace ObdaTra
                         {
                             driveCache.ListProvider.Refresh();
                         }
+                        discoveryProcess.Close();
 
                     }
                     catch (Exception ex)
@@ -146,7 +148,7 @@ namespace ObdaTra
                         
                         string targetDir = Environment.GetEnvironmentVariable(_mResourceMgr.GetString("ModularServerConsole",ci), EnvironmentVariableTarget.Process);
                         string ipadress="";
-                        if (targetDir == "")
+                        if (string.IsNullOrEmpty(targetDir))
                         targetDir = "C:\\Program Files\\Intel\\ModularServerConsole";
                         string cmmipath = targetDir + "\\CMMIP.txt";
                         string modularserveruipath = Path.Combine(targetDir, "UILauncher.exe");
@@ -165,6 +167,7 @@ namespace ObdaTra
                         modularserveruiproc.StartInfo.FileName = modularserveruipath;
                         modularserveruiproc.StartInfo.Arguments=ipadress;
                         modularserveruiproc.Start();
+                        modularserveruiproc.Close();
                     }
                     catch (Exception e)
                     {

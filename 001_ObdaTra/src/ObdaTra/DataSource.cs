@@ -1011,7 +1011,7 @@ namespace ObdaTra
             try
             {
                 string installDir = Environment.GetEnvironmentVariable(_mResourceMgr.GetString("ModularServerConsole", ci), EnvironmentVariableTarget.Process);
-                if (installDir == "")
+                if (string.IsNullOrEmpty(installDir))
                 {
                     installDir = "C:\\Program Files\\Intel\\ModularServerConsole";
                 }
@@ -1108,7 +1108,8 @@ namespace ObdaTra
                  {
                     if (s == _mResourceMgr.GetString("OK", ci))
                     {
-                        rcvr.Status = _mResourceMgr.GetString("OK", ci);
+                        if (rcvr.Status != _mResourceMgr.GetString("UNKNOWN", ci))
+                            rcvr.Status = _mResourceMgr.GetString("OK", ci);
                         continue;
                     }
                     else if (s == _mResourceMgr.GetString("WARNING", ci))
