@@ -68,15 +68,23 @@ namespace ModularServer.Tests
         }
 
         /// <summary>
+        /// Whether the Discover button could be clicked again when the dialog closed.
+        /// </summary>
+        static bool discoverEnabled;
+
+        /// <summary>
         /// Runs the dialog as Program does: the address (or, with end, the range) and the community
         /// typed in, the Discover button clicked; the messages shown come back, with the exit code.
+        /// A control used off the dialog's thread throws, as it may on Windows.
         /// </summary>
         static List<string> Discover(string address, string end, string community, out int returnVal)
         {
             Discovery discovery = null;
+            Control.CheckForIllegalCrossThreadCalls = true;
             List<string> messages = MessageBoxes.Run(() =>
             {
                 discovery = new Discovery();
+                discovery.FormClosing += (s, e) => discoverEnabled = Field<Button>(discovery, "Discovery_button").Enabled;
                 discovery.Shown += (s, e) =>
                 {
                     if (end != null)
@@ -94,6 +102,7 @@ namespace ModularServer.Tests
                 };
                 Application.Run(discovery);
             });
+            Control.CheckForIllegalCrossThreadCalls = false;
             returnVal = discovery.ReturnVal;
             return messages;
         }
@@ -168,17 +177,25 @@ namespace ModularServer.Tests
         [InlineData("127.0.0.5", null, "other", "The entered IP address is not a modular server, or the community string does not match.")]
         [InlineData("127.0.0.7", null, "public", "The entered management module does not manage this system.")]
         [InlineData("127.0.0.1", "127.0.0.3", "public", "The entered IP address is not a modular server, or the community string does not match.")]
+        [InlineData("nosuchhost", null, "public", "The entered host name is not a modular server, or the community string does not match.")]
         public void D6_RefusalsShowTheirMessageAndSaveNoAddress(string address, string end, string community, string message)
         {
             using (TestInstall install = new TestInstall())
             {
+                // As the console leaves it once it has cleared a module that no longer answers.
+                install.Write("CMMIP.txt", "\n");
                 install.Chassis("127.0.0.5", "public", TestInstall.MacAnswer(1, LocalMac()));
                 install.Chassis("127.0.0.7", "public", TestInstall.MacAnswer(1, "001122334455"));
                 int returnVal;
                 List<string> messages = Discover(address, end, community, out returnVal);
                 Assert.Equal(new[] { message }, messages);
                 Assert.Equal(1, returnVal);
-                Assert.False(File.Exists(Path.Combine(install.Dir, "CMMIP.txt")) && install.Read("CMMIP.txt").Trim() != "");
+                Assert.Equal("", install.Read("CMMIP.txt").Trim());
+                if (community == "ab")
+                {
+                    // Refused before any discovery starts, with Discover left on for another try.
+                    Assert.True(discoverEnabled);
+                }
             }
         }
 
@@ -187,7 +204,7 @@ namespace ModularServer.Tests
         [InlineData("255.255.255.255", true)]
         [InlineData("256.1.1.1", false)]
         [InlineData("10.0.0.256", false)]
-        [InlineData("1.0.0.1", false)]
+        [InlineData("1.0.0.1", true)]
         [InlineData("10.0.0", false)]
         [InlineData("", false)]
         public void ValidIPAddressChecksFormAndOctets(string ip, bool valid)

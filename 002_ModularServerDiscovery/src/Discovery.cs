@@ -117,6 +117,12 @@ namespace ModularServerDiscovery
             {
                 components.Dispose();
             }
+            // The mutex is released here, on the thread that disposes the form and owns it; a
+            // finalizer thread can't release it.
+            if (disposing)
+            {
+                Release();
+            }
             base.Dispose(disposing);
         }
 
@@ -445,7 +451,7 @@ namespace ModularServerDiscovery
         /// <param name="ip">IP address</param>
         private bool ValidIPAddress(string ip)
         {
-            string patternIP = @"^\d{2,3}\.\d{1,3}\.\d{1,3}\.\d{1,3}";
+            string patternIP = @"^\d{1,3}\.\d{1,3}\.\d{1,3}\.\d{1,3}$";
 
             // An empty string is rejected before the regex and the split.
             if (ip == "")
@@ -585,6 +591,7 @@ namespace ModularServerDiscovery
             if (!(this.ValidateHostName(textBox_SNMP.Text)))
             {
                 MessageBox.Show(_mResourceMgr.GetString("EnterValidSNMPCommunityString", ci));
+                Discovery_button.Enabled = true;
                 return;
             }           
 
@@ -597,8 +604,8 @@ namespace ModularServerDiscovery
                 BackgroundWorker bw = new BackgroundWorker();
                 bw.WorkerReportsProgress = true;
                 bw.RunWorkerCompleted += new RunWorkerCompletedEventHandler(bw_WorkCompleted);
-                // The worker runs LoadDiscoveredServersFromDB, which reads the input mode and
-                // texts and does the whole probe.
+                // The worker starts LoadDiscoveredServersFromDB, which reads the input mode and
+                // texts and does the whole probe on the form's thread.
                 bw.DoWork += new DoWorkEventHandler(LoadDiscoveredServersFromDB);
                 bw.RunWorkerAsync("Do the job");
             }
@@ -632,6 +639,13 @@ namespace ModularServerDiscovery
         /// <param name="e">Event Arguments</param>
         private void LoadDiscoveredServersFromDB(object sender, DoWorkEventArgs e)
         {
+            // The work reads and changes the controls, shows messages and closes the form, so it
+            // runs on the form's thread.
+            if (InvokeRequired)
+            {
+                Invoke(new DoWorkEventHandler(LoadDiscoveredServersFromDB), sender, e);
+                return;
+            }
             // Same console-folder lookup as Discovery_ModularServer, so the result file written
             // here is the one that method reads to detect repeats.
             string cmmip_path = Environment.GetEnvironmentVariable(_mResourceMgr.GetString("ModularServerConsole", ci), EnvironmentVariableTarget.Process);
@@ -704,16 +718,6 @@ namespace ModularServerDiscovery
             }
 
             e.Result = 123;       // does not matters here
-        }
-
-        /// <summary>
-        /// Function to Release the reference Objects.
-        /// </summary>
-        // this is just for sure that we release it
-        ~Discovery()
-        {
-            // Releases the mutex if the form is finalized without an explicit call.
-            Release();
         }
 
         /// <summary>
@@ -940,8 +944,9 @@ namespace ModularServerDiscovery
 
                         // Only the first line of CMMIP.txt is compared; a match skips probing and
                         // returns that address, which the caller rewrites and then closes the
-                        // form.
-                        if (tmpCMM.ReadLine() == strCMMIP)
+                        // form. A name that resolves to nothing matches no saved address, not
+                        // even the empty line the console leaves when it clears the file.
+                        if (strCMMIP != "" && tmpCMM.ReadLine() == strCMMIP)
                         {                            
                             MessageBox.Show(_mResourceMgr.GetString("ModularServerhasalreadybeenDiscovered", ci));
                             tmpCMM.Close();
@@ -1124,12 +1129,24 @@ namespace ModularServerDiscovery
                         break;
                 }
             }
-            catch (Exception )
+            catch (Exception ex)
             {
+                // A failure is shown and the inputs locked above are given back for another try.
+                MessageBox.Show(ex.Message);
+                if (flag == 2)
+                {
+                    Start_IP.Enabled = true;
+                    End_IP.Enabled = true;
+                    rad_ModularServerIPOrHostName.Enabled = true;
+                }
+                else
+                {
+                    CMM_IPOrHostName.Enabled = true;
+                    Rnd_Range.Enabled = true;
+                }
             }
 
-            // Any exception above is swallowed and leaves this empty, so the caller writes
-            // nothing.
+            // Any exception above leaves this empty, so the caller writes nothing.
             return ipAddr;
         }
 
@@ -1230,6 +1247,8 @@ namespace ModularServerDiscovery
                 // Each management object is disposed as the loop goes, whether or not it was used.
                 mo.Dispose();
             }
+            moc.Dispose();
+            mc.Dispose();
             // Strips separators, so "AA:BB:CC:DD:EE:FF" becomes the 12-character "AABBCCDDEEFF"
             // compared in CheckIfSameCMM; with no IP-enabled adapter the result is empty.
             MACAddress = MACAddress.Replace(":", "");
@@ -1311,9 +1330,10 @@ namespace ModularServerDiscovery
                                         // GetCurrentMACAddress.
                                         if ((String.Compare(element1.InnerText, 0, strMac, 0, 12)) == 0)
                                         {
-                                            // Returns as soon as one reported server MAC matches
-                                            // this machine.
+                                            // Closes the connection and returns as soon as one
+                                            // reported server MAC matches this machine.
                                             identified = true;
+                                            SafeNativeMethods.IntelSrvrMgmt_MMDisconnectServer(ref this._mSessionID);
                                             return (identified);
                                         }
                                     }
