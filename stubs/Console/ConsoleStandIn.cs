@@ -3,8 +3,8 @@
  * rebuilt. It does the console's part and no more: it loads ObdaTra.dll from its own folder, creates
  * the page and shows its name and description, the list with the columns' headers, the bound values
  * and each row's icon, the groups of the chosen grouping (at first the default one) with their icons,
- * the details of the selected row, and one button a task. It polls the list at start, at the provider's interval and
- * whenever the provider asks for a refresh.
+ * the details of the selected row, and one button a task. It polls the list at start, at the
+ * provider's interval and whenever the provider asks for a refresh.
  */
 using System;
 using System.Collections.Generic;
@@ -52,7 +52,7 @@ namespace ConsoleStandIn
         private readonly TreeView groups = new TreeView { Dock = DockStyle.Left, Width = 260, Name = "Groups" };
         private readonly TextBox details = new TextBox { Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Vertical, Dock = DockStyle.Bottom, Height = 220, Name = "Details" };
         private readonly Timer timer = new Timer();
-        private readonly ComboBox grouping = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 200, Name = "Grouping" };
+        private readonly ComboBox groupingPicker = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, DisplayMember = "Name", Width = 200, Name = "Grouping" };
 
         public PageView(PageContent<T> content)
         {
@@ -73,13 +73,13 @@ namespace ConsoleStandIn
                 button.Click += (s, e) => run.Action();
                 tasks.Controls.Add(button);
             }
-            foreach (ListGrouping<T> each in content.Groupings)
+            foreach (ListGrouping<T> grouping in content.Groupings)
             {
-                grouping.Items.Add(each.Name);
+                groupingPicker.Items.Add(grouping);
             }
-            grouping.SelectedIndex = content.Groupings.IndexOf(content.Groupings.DefaultGrouping);
-            grouping.SelectedIndexChanged += (s, e) => Poll();
-            tasks.Controls.Add(grouping);
+            groupingPicker.SelectedItem = content.Groupings.DefaultGrouping;
+            groupingPicker.SelectedIndexChanged += (s, e) => Poll();
+            tasks.Controls.Add(groupingPicker);
 
             Controls.Add(list);
             Controls.Add(groups);
@@ -105,7 +105,7 @@ namespace ConsoleStandIn
             groups.Nodes.Clear();
             groups.ImageList.Images.Clear();
 
-            ListGrouping<T> grouping = this.grouping.SelectedIndex < 0 ? null : content.Groupings[this.grouping.SelectedIndex];
+            ListGrouping<T> grouping = (ListGrouping<T>)groupingPicker.SelectedItem;
             Dictionary<string, List<T>> members = new Dictionary<string, List<T>>();
             Dictionary<string, ListGroup<T>> listGroups = new Dictionary<string, ListGroup<T>>();
             foreach (T row in rows)
