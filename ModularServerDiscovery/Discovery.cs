@@ -1286,12 +1286,11 @@ namespace ModularServerDiscovery
 
                 if (status == 0)
                 {
-                    // Queries device IDs 1 to 6 with device type 2 in turn, and stops at the first
-                    // MAC match.
+                    // Queries blades 1 to 6 in turn, and stops at the first MAC match.
                     for (index = 1; index <= 6; index++) /* Multi-Flex can have 6 DM and 6 CMM, 6 is enough*/
                     {
                         sDeviceInfo = new DeviceInfo();
-                        sDeviceInfo.TypeOfDevice = 2/*CMM*/;
+                        sDeviceInfo.TypeOfDevice = (int)DeviceType.DEVICE_TYPE_BLADE;
                         sDeviceInfo.DeviceID = (byte)index;
 
                         do
@@ -1308,7 +1307,7 @@ namespace ModularServerDiscovery
                             // If the call writes a larger length back into BuffLen, the next try's
                             // builder gets that capacity.
                             ret_val = SafeNativeMethods.IntelSrvrMgmt_MMGetManagementXMLInfo(strBuffer, ref BuffLen);
-                        } while ((ret_val == 14));  /*14 is XML data truncated error  MF_STATUSCODE_LOUDATATRUNCATED */
+                        } while ((ret_val == (int)api_status.STATUS_INSUFFICIENT_MEMORY));  /* XML data truncated error  MF_STATUSCODE_LOUDATATRUNCATED */
 
                         // Only a zero return is parsed; other codes move on to the next device ID.
                         if (ret_val == 0)

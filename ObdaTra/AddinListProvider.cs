@@ -104,7 +104,7 @@ namespace ObdaTra
 
                     /********* First validate if the input CMMIP address */
                     int lInit = SafeNativeMethods.InitializeServerMgmtAPI(sInstallPath + @"\MultiFlexMgmtSDK.log");
-                    if (lInit != 5)
+                    if (lInit != (int)api_status.STATUS_SDK_ALLREADY_INITIALIZED)
                     {
                         // Input the MM IP Address and Community String to do a quick validation.
                         TextReader tr2 = new StreamReader(CommunityPath);
@@ -1033,7 +1033,7 @@ namespace ObdaTra
                         }
                         return objList;
                     }
-                    else if ((iGetCBDataRes == 1) || (iGetCBDataRes == 8) || (iGetCBDataRes == 11))
+                    else if ((iGetCBDataRes == (int)api_status.STATUS_FAILURE) || (iGetCBDataRes == (int)api_status.STATUS_OPEN_CONNECTION_FAILED) || (iGetCBDataRes == (int)api_status.STATUS_SNMP_TIMEOUT))
                     {
                         // This application has failed because the application could not be initialized CM_E_APP_INIT_FAIL
                         // This application cannot be started because it cannot communicate across the network CM_E_APP_NETWORK_ERROR
