@@ -6,8 +6,8 @@
  * Discovery_ModularServer and writes the result before closing the form. Discovery_ModularServer
  * probes each address through the native management calls, and CheckIfSameCMM confirms a hit by
  * matching a server MAC reported by the module against this machine's first IP-enabled adapter.
- * The fields flag and flag_RndChk carry the input mode from the radio buttons and validators into
- * that path. A named mutex lets the caller tell whether this is the first running instance.
+ * The fields inputMode and radioMode carry the input mode from the radio buttons and validators
+ * into that path. A named mutex lets the caller tell whether this is the first running instance.
  */
 using System;
 using System.ComponentModel;
@@ -91,12 +91,12 @@ namespace ModularServerDiscovery
         /// Input mode passed to Discovery_ModularServer: 0 for a dotted address, 1 for a host name,
         /// 2 for a range.
         /// </summary>
-        public int flag;
+        public int inputMode;
         /// <summary>
         /// Which radio button is active: 0 for single address or host name, 1 for range; it starts
         /// at 0 to match the default checked button.
         /// </summary>
-        public int flag_RndChk;
+        public int radioMode;
         /// <summary>
         /// Named after the executing assembly, so every copy of the program opens the same mutex.
         /// </summary>
@@ -490,12 +490,12 @@ namespace ModularServerDiscovery
                 return (false);
             }
 
-            // Side effect: sets flag to 0 for an address or 1 for a host name, and
-            // LoadDiscoveredServersFromDB passes flag on right after this call, so the check must
+            // Side effect: sets inputMode to 0 for an address or 1 for a host name, and
+            // RunDiscovery passes inputMode on right after this call, so the check must
             // run before discovery.
             if (ValidIPAddress(ipOrHostName))
             {
-                flag = 0;
+                inputMode = 0;
                 return true;
             }
 
@@ -504,7 +504,7 @@ namespace ModularServerDiscovery
 
             if ((Regex.IsMatch(ipOrHostName, patternHostName)))
             {
-                flag = 1;
+                inputMode = 1;
                 return true;
             }
 
@@ -525,7 +525,7 @@ namespace ModularServerDiscovery
             // Consider a valid host name as string with only alphabets and numerals
             string patternHostName = @"^([a-zA-Z][a-zA-Z0-9_\-\.]{3,128}$)";
 
-            // Same pattern as in ValidIPAddressOrHostName, but with no change to flag; the
+            // Same pattern as in ValidIPAddressOrHostName, but with no change to inputMode; the
             // Discovery button uses it to check the community string, so the default "public"
             // passes.
             if ((Regex.IsMatch(HostName, patternHostName)))
@@ -604,9 +604,9 @@ namespace ModularServerDiscovery
                 BackgroundWorker bw = new BackgroundWorker();
                 bw.WorkerReportsProgress = true;
                 bw.RunWorkerCompleted += new RunWorkerCompletedEventHandler(bw_WorkCompleted);
-                // The worker starts LoadDiscoveredServersFromDB, which reads the input mode and
+                // The worker starts RunDiscovery, which reads the input mode and
                 // texts and does the whole probe on the form's thread.
-                bw.DoWork += new DoWorkEventHandler(LoadDiscoveredServersFromDB);
+                bw.DoWork += new DoWorkEventHandler(RunDiscovery);
                 bw.RunWorkerAsync("Do the job");
             }
             catch (Exception )
@@ -621,7 +621,7 @@ namespace ModularServerDiscovery
         /// <param name="e">Event Arguments</param>
         void bw_WorkCompleted(object sender, RunWorkerCompletedEventArgs e)
         {    
-            // LoadDiscoveredServersFromDB never sets Cancel to true, so this path re-enables both
+            // RunDiscovery never sets Cancel to true, so this path re-enables both
             // buttons after every run.
             if (e.Cancelled)
             {
@@ -637,13 +637,13 @@ namespace ModularServerDiscovery
         /// </summary>  
         /// <param name="sender">Sender</param>
         /// <param name="e">Event Arguments</param>
-        private void LoadDiscoveredServersFromDB(object sender, DoWorkEventArgs e)
+        private void RunDiscovery(object sender, DoWorkEventArgs e)
         {
             // The work reads and changes the controls, shows messages and closes the form, so it
             // runs on the form's thread.
             if (InvokeRequired)
             {
-                Invoke(new DoWorkEventHandler(LoadDiscoveredServersFromDB), sender, e);
+                Invoke(new DoWorkEventHandler(RunDiscovery), sender, e);
                 return;
             }
             // Same console-folder lookup as Discovery_ModularServer, so the result file written
@@ -658,15 +658,15 @@ namespace ModularServerDiscovery
             {
                 e.Cancel = false;
 
-                // flag_RndChk, set by the radio handlers, picks single or range mode; any other
+                // radioMode, set by the radio handlers, picks single or range mode; any other
                 // value skips discovery and leaves the result empty.
-                if (flag_RndChk == 0)
+                if (radioMode == 0)
                 {
                     if (ValidIPAddressOrHostName(CMM_IPOrHostName.Text))
                     {                       
-                        // host is null here because only range mode uses an end address; flag was
-                        // just set by ValidIPAddressOrHostName.
-                        sDiscoveredServer = Discovery_ModularServer(CMM_IPOrHostName.Text, null, flag, textBox_SNMP.Text);
+                        // host is null here because only range mode uses an end address; inputMode
+                        // was just set by ValidIPAddressOrHostName.
+                        sDiscoveredServer = Discovery_ModularServer(CMM_IPOrHostName.Text, null, inputMode, textBox_SNMP.Text);
                     }
                     else
                     {
@@ -674,14 +674,14 @@ namespace ModularServerDiscovery
 
                     }
                 }
-                else if (flag_RndChk == 1)
+                else if (radioMode == 1)
                 {
-                    // Forces range mode even if flag was changed by an earlier single-address
+                    // Forces range mode even if inputMode was changed by an earlier single-address
                     // validation.
-                    flag = 2;
+                    inputMode = 2;
                     if (ValidateIPRange((Start_IP).Text, (End_IP).Text))
                     {
-                        sDiscoveredServer = Discovery_ModularServer((Start_IP).Text, (End_IP).Text, flag, textBox_SNMP.Text);
+                        sDiscoveredServer = Discovery_ModularServer((Start_IP).Text, (End_IP).Text, inputMode, textBox_SNMP.Text);
                     }
                     else
                     {
@@ -837,7 +837,7 @@ namespace ModularServerDiscovery
                 CMM_IPOrHostName.Enabled = true;
                 Start_IP.Enabled = false;
                 End_IP.Enabled = false;
-                flag_RndChk = 0;
+                radioMode = 0;
             }
 
             else if (!rad_ModularServerIPOrHostName.Checked)
@@ -860,9 +860,9 @@ namespace ModularServerDiscovery
                 CMM_IPOrHostName.Enabled = false;
                 Start_IP.Enabled = true;
                 End_IP.Enabled = true;
-                // Sets both mode fields at once, since the range path depends on flag being 2.
-                flag_RndChk = 1;
-                flag = 2;
+                // Sets both mode fields at once, since the range path depends on inputMode being 2.
+                radioMode = 1;
+                inputMode = 2;
             }
 
             else if (!Rnd_Range.Checked)
@@ -880,8 +880,8 @@ namespace ModularServerDiscovery
         /// Function to Discover a Modular Server using its IP address or Host Name
         /// </summary>
         /// <param name="_uCMMIP">CMM IP</param>
-        /// <param name="flag">Flag for CMM IP or HostName or Range</param>
-        internal string Discovery_ModularServer(string _uCMMIP, string _End_IP, int flag, string SNMPCommunity)
+        /// <param name="inputMode">Flag for CMM IP or HostName or Range</param>
+        internal string Discovery_ModularServer(string _uCMMIP, string _End_IP, int inputMode, string SNMPCommunity)
         {
             // Stays empty unless an address is both discovered and confirmed by CheckIfSameCMM;
             // that is the only success signal the caller uses.
@@ -927,7 +927,7 @@ namespace ModularServerDiscovery
                 status = SafeNativeMethods.InitializeServerMgmtAPI(cmmip_path + "\\MultiFlexMgmtSDK.log");
 
                 //Decide whether we have to decide for a single CMM address or a range
-                switch (flag)
+                switch (inputMode)
                 {
                     // Host-name mode: controls are locked for the probe and unlocked at the end of
                     // the case.
@@ -1077,9 +1077,9 @@ namespace ModularServerDiscovery
                         tmp.Close();
     
     
-                        for (int Status_Thread = Eth_Start; Status_Thread <= Eth_End; Status_Thread++)
+                        for (int Eth_Current = Eth_Start; Eth_Current <= Eth_End; Eth_Current++)
                         {
-                             string sTmpCMMIP=CMM_Octate + Status_Thread.ToString();
+                             string sTmpCMMIP=CMM_Octate + Eth_Current.ToString();
                             // A saved address inside the range returns at once, without probing
                             // the addresses before it.
                             if (sLastDiscoveredServer == sTmpCMMIP) 
@@ -1133,7 +1133,7 @@ namespace ModularServerDiscovery
             {
                 // A failure is shown and the inputs locked above are given back for another try.
                 MessageBox.Show(ex.Message);
-                if (flag == 2)
+                if (inputMode == 2)
                 {
                     Start_IP.Enabled = true;
                     End_IP.Enabled = true;

@@ -596,7 +596,7 @@ namespace ObdaTra
         /// <returns>boolean value(true/false).</returns>
         public static bool InitializeResources()
         {
-            string Lstrdllpath = "", LIntallPath = "";
+            string Lstrresourcepath = "", LIntallPath = "";
             try
             {
                 LIntallPath = UtilitySet.GetInstallDirPath();
@@ -609,16 +609,16 @@ namespace ObdaTra
 
                 string resourceFile = LIntallPath + "\\Resources\\" + ThreeletterWindowLanguageName + "\\ModularServerDiscovery." + ci.Name + ".resources";
 
-                Lstrdllpath = LIntallPath + @"\Resources" + "\\" + ThreeletterWindowLanguageName;
+                Lstrresourcepath = LIntallPath + @"\Resources" + "\\" + ThreeletterWindowLanguageName;
                 if (File.Exists(resourceFile))
                 {
-                    _mResourceMgr = ResourceManager.CreateFileBasedResourceManager("ModularServerDiscovery", Lstrdllpath, null);
+                    _mResourceMgr = ResourceManager.CreateFileBasedResourceManager("ModularServerDiscovery", Lstrresourcepath, null);
                 }
                 else
                 {
                     ci = new CultureInfo("en-US");
-                    Lstrdllpath = LIntallPath + @"\Resources" + "\\" + ci.ThreeLetterWindowsLanguageName;
-                    _mResourceMgr = ResourceManager.CreateFileBasedResourceManager("ModularServerDiscovery", Lstrdllpath, null);
+                    Lstrresourcepath = LIntallPath + @"\Resources" + "\\" + ci.ThreeLetterWindowsLanguageName;
+                    _mResourceMgr = ResourceManager.CreateFileBasedResourceManager("ModularServerDiscovery", Lstrresourcepath, null);
                 }
                 return true;
             }

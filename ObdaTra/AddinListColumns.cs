@@ -32,7 +32,7 @@ namespace ObdaTra
                 column.IconProvider = new Converter<DataSource, Icon>(GetSubcomponentIcon);
                 column = columns.Add(_mResourceMgr.GetString("Health", ci), _mResourceMgr.GetString("Status",ci));
                 column.IsRequired = true;
-              column.IconProvider = new Converter<DataSource, Icon>(GetComputerIcon);
+              column.IconProvider = new Converter<DataSource, Icon>(GetStatusIcon);
                 return columns;
             }
 
@@ -42,16 +42,16 @@ namespace ObdaTra
             /// 
             /// This following method is passed as delegate to the iconprovider property of the column.
             /// </summary>
-            /// <param name="busiessObj">the object whose status icon is wanted</param>
+            /// <param name="businessObj">the object whose status icon is wanted</param>
             /// <returns>icon object</returns>
             /// 
             //Obtain installed directory
-            public static Icon GetComputerIcon(DataSource busiessObj)
+            public static Icon GetStatusIcon(DataSource businessObj)
             {
                 string targetDir = Environment.GetEnvironmentVariable(_mResourceMgr.GetString("ModularServerConsole",ci),EnvironmentVariableTarget.Process);
                 if(string.IsNullOrEmpty(targetDir))
                 targetDir="C:\\Program Files\\Intel\\ModularServerConsole";
-                if (string.Compare(busiessObj.Status, _mResourceMgr.GetString("OK",ci), true) == 0)
+                if (string.Compare(businessObj.Status, _mResourceMgr.GetString("OK",ci), true) == 0)
                 {
                     string imagepath = targetDir + "\\resources\\icons\\okay.ico";
                     if (File.Exists(imagepath))
@@ -64,7 +64,7 @@ namespace ObdaTra
                         return ObdaTra.Resources.OK;
                     }
                 }
-                else if (string.Compare(busiessObj.Status, _mResourceMgr.GetString("CRITICAL", ci), true) == 0)
+                else if (string.Compare(businessObj.Status, _mResourceMgr.GetString("CRITICAL", ci), true) == 0)
                 {
                     string imagepath = targetDir + "\\resources\\icons\\critical.ico";
                     if (File.Exists(imagepath))
@@ -77,7 +77,7 @@ namespace ObdaTra
                         return ObdaTra.Resources.CRITICAL;
                     }
                 }
-                else if (string.Compare(busiessObj.Status, _mResourceMgr.GetString("WARNING", ci), true) == 0)
+                else if (string.Compare(businessObj.Status, _mResourceMgr.GetString("WARNING", ci), true) == 0)
 
                 {
                     string imagepath = targetDir + "\\resources\\icons\\warning.ico";
@@ -98,12 +98,12 @@ namespace ObdaTra
                     {
 
                         Icon ima = new Icon(imagepath);
-                        busiessObj.Status = _mResourceMgr.GetString("UNKNOWN", ci);
+                        businessObj.Status = _mResourceMgr.GetString("UNKNOWN", ci);
                         return ima;
                     }
                     else
                     {
-                        busiessObj.Status = _mResourceMgr.GetString("UNKNOWN", ci);
+                        businessObj.Status = _mResourceMgr.GetString("UNKNOWN", ci);
                             return ObdaTra.Resources.UNKNOWN;
                     }
 

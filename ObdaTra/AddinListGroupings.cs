@@ -13,7 +13,7 @@ namespace ObdaTra
 {
 	/// <summary>
 	/// CreateGroupings - This function creates ListGroupingCollection according to Datasource Type and Datasource Status,
-	/// Each ListGroupingCollection uses a ListGroup Object with GetObjectListGroup function
+	/// Each ListGroupingCollection uses a ListGroup Object with GetTypeListGroup function
 	/// which is a Converter type refrence as parameter to get the Icons of each datasource depnding upon its type.
 	/// </summary>
 	internal class AddinListGroupings
@@ -28,14 +28,14 @@ namespace ObdaTra
 
    			try
    			{
-       			ListGrouping<DataSource> group = listGroupings.Add("Datasource Type",
-           		new Converter<DataSource, ListGroup<DataSource>>(GetObjectListGroup));
+       			ListGrouping<DataSource> typeGrouping = listGroupings.Add("Datasource Type",
+           		new Converter<DataSource, ListGroup<DataSource>>(GetTypeListGroup));
 
-       			ListGrouping<DataSource> templateGroup = listGroupings.Add("Datasource Status",
-         		new Converter<DataSource, ListGroup<DataSource>>(GetObjectListGroup1));
+       			ListGrouping<DataSource> statusGrouping = listGroupings.Add("Datasource Status",
+         		new Converter<DataSource, ListGroup<DataSource>>(GetStatusListGroup));
 
-      			listGroupings.DefaultGrouping = group;
-      			listGroupings.DefaultGrouping = templateGroup;
+      			listGroupings.DefaultGrouping = typeGrouping;
+      			listGroupings.DefaultGrouping = statusGrouping;
    			}
    			catch (Exception)
    			{
@@ -43,7 +43,7 @@ namespace ObdaTra
 
    			return listGroupings;
 		}
-		private static ListGroup<DataSource> GetObjectListGroup1(DataSource businessObj)
+		private static ListGroup<DataSource> GetStatusListGroup(DataSource businessObj)
 		{
 			ListGroup<DataSource> dsGroup = new ListGroup<DataSource>(businessObj.Status);
 			
@@ -77,7 +77,7 @@ namespace ObdaTra
 			return dsGroup;
 		}
 
-		private static ListGroup<DataSource> GetObjectListGroup(DataSource businessObj)
+		private static ListGroup<DataSource> GetTypeListGroup(DataSource businessObj)
 		{
 			ListGroup<DataSource> dsGroup = new ListGroup<DataSource>(businessObj.Type);
 
@@ -145,7 +145,7 @@ namespace ObdaTra
 			return Resources.coolingmodules;
 		}
 		
-		private static Icon GetChassisStorageModuleEthernetSwitchsIcon(ReadOnlyCollection<DataSource> busiessObjs)
+		private static Icon GetChassisStorageModuleEthernetSwitchsIcon(ReadOnlyCollection<DataSource> businessObjs)
 		{
 			string instDir = System.Environment.GetEnvironmentVariable(_mResourceMgr.GetString("ModularServerConsole",ci),EnvironmentVariableTarget.Process);
 			if (string.IsNullOrEmpty(instDir))

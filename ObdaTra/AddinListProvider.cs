@@ -257,10 +257,10 @@ namespace ObdaTra
                             //MANAGEMENT
                             string sCentroMgtSrv = "";
                             string[] lines0 = File.ReadAllLines(sManagementPath);
-                            TextReader tr0999 = new StreamReader(sManagementPath);
+                            TextReader tr00 = new StreamReader(sManagementPath);
 
-                            sCentroMgtSrv = tr0999.ReadLine();
-                            tr0999.Close();
+                            sCentroMgtSrv = tr00.ReadLine();
+                            tr00.Close();
                             if ((lines0.Length == 0) || (sCentroMgtSrv == ""))
                             {
                                 MessageBox.Show(_mResourceMgr.GetString("CentroManagementConnection", ci));

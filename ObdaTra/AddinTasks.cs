@@ -63,7 +63,7 @@ namespace ObdaTra
                 private static object SyncUiMethod()
                 {
                     
-                    ModularCache driveCache = new ModularCache();
+                    ModularCache moduleCache = new ModularCache();
                    
                     try
                     {
@@ -80,7 +80,7 @@ namespace ObdaTra
                         System.ComponentModel.BackgroundWorker bw = new System.ComponentModel.BackgroundWorker();
                         bw.WorkerReportsProgress = true;
                         bw.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(bw_WorkCompleted);
-                        bw.DoWork += new System.ComponentModel.DoWorkEventHandler(LoadDiscoveredServersFromDB);
+                        bw.DoWork += new System.ComponentModel.DoWorkEventHandler(RunDiscoveryProcess);
                         bw.RunWorkerAsync("Do the job");
                        
                     }
@@ -103,11 +103,11 @@ namespace ObdaTra
                 /// </summary>
                 /// <param name="sender"></param>
                 /// <param name="e"></param>
-                private static void LoadDiscoveredServersFromDB(object sender, DoWorkEventArgs e)
+                private static void RunDiscoveryProcess(object sender, DoWorkEventArgs e)
                 {
                     try
                     {
-                        ModularCache driveCache = new ModularCache();
+                        ModularCache moduleCache = new ModularCache();
                         string targetDir = Environment.GetEnvironmentVariable("ModularServerConsole", EnvironmentVariableTarget.Process);
                         if (string.IsNullOrEmpty(targetDir))
                         {
@@ -121,13 +121,13 @@ namespace ObdaTra
                         //launch discovery process
                         discoveryProcess.Start();
                         //wait for the process to be completed by waiting for refreshinterval
-                        discoveryProcess.WaitForExit(driveCache.ListProvider.refreshInterval * 60 * 60 * 1000);
+                        discoveryProcess.WaitForExit(moduleCache.ListProvider.refreshInterval * 60 * 60 * 1000);
 
                         //maintain sync- update console UI only if discovery process quits successfully
                         if (discoveryProcess.HasExited && discoveryProcess.ExitCode == 0 &&
-                            driveCache.ListProvider != null)
+                            moduleCache.ListProvider != null)
                         {
-                            driveCache.ListProvider.Refresh();
+                            moduleCache.ListProvider.Refresh();
                         }
                         discoveryProcess.Close();
 
