@@ -460,9 +460,7 @@ namespace ModularServerDiscovery
             }
             if ((Regex.IsMatch(ip, patternIP)))
             {
-                string orgString = ip;
-
-                String[] substrings = orgString.Split('.');
+                String[] substrings = ip.Split('.');
                 if ((Convert.ToInt32(substrings[0]) <= 255) && (Convert.ToInt32(substrings[1]) <= 255) && (Convert.ToInt32(substrings[2]) <= 255) && (Convert.ToInt32(substrings[3]) <= 255))
                 {
                     return (true);
@@ -1056,17 +1054,14 @@ namespace ModularServerDiscovery
                         End_IP.Enabled = false;
                         rad_ModularServerIPOrHostName.Enabled = false;
 
-                        String CMM_Address = _uCMMIP;
-                        String End_Address = _End_IP;
-
                         char[] IPSplitter = new Char[] { '.' };
 
-                        String[] CMM_Split = CMM_Address.Split(IPSplitter);
+                        String[] CMM_Split = _uCMMIP.Split(IPSplitter);
                         string CMM_Octate = CMM_Split[0] + "." + CMM_Split[1] + "." + CMM_Split[2] + ".";
 
                         int Eth_Start = Convert.ToInt32(CMM_Split[3]);
 
-                        CMM_Split = End_Address.Split(IPSplitter);
+                        CMM_Split = _End_IP.Split(IPSplitter);
                         int Eth_End = Convert.ToInt32(CMM_Split[3]);
 
 
@@ -1162,27 +1157,18 @@ namespace ModularServerDiscovery
 
         internal string getRequestXML(SessionInfo sSessionInfo)
         {
-
-            string getSessionXML = "";
-
             // Request body naming the session's connection handle, wrapped in Request and SESSION
             // elements.
-            getSessionXML = "<Request><SESSION><connectionHandle>" + sSessionInfo.ConnectionHandle + "</connectionHandle></SESSION></Request>";
-
-            return (getSessionXML);
+            return "<Request><SESSION><connectionHandle>" + sSessionInfo.ConnectionHandle + "</connectionHandle></SESSION></Request>";
         }
 
         internal string getRequestXML(SessionInfo sSessionInfo, DeviceInfo sDeviceInfo)
         {
-            string getSessionXML = "";
-
             // The handle comes from the form's stored session; CheckIfSameCMM passes that same
             // session, and the device type and ID select which module is queried.
-            getSessionXML = "<Request><SESSION><connectionHandle>" + this._mSessionID.ConnectionHandle +
+            return "<Request><SESSION><connectionHandle>" + this._mSessionID.ConnectionHandle +
                             "</connectionHandle></SESSION><DEVICE_INFO><deviceType>" + sDeviceInfo.TypeOfDevice + "</deviceType>" +
                             "<deviceID>" + sDeviceInfo.DeviceID + "</deviceID></DEVICE_INFO></Request>";
-
-            return (getSessionXML);
         }
 
         internal string getXMLHeader()
@@ -1220,9 +1206,7 @@ namespace ModularServerDiscovery
         {
 
             // Closing tag matching the root opened by getXMLHeader.
-            string closeTag = "</MultiFlexMgmtAPIs>";
-
-            return (closeTag);
+            return "</MultiFlexMgmtAPIs>";
 
 
         }

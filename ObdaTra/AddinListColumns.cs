@@ -56,8 +56,7 @@ namespace ObdaTra
                     string imagepath = targetDir + "\\resources\\icons\\okay.ico";
                     if (File.Exists(imagepath))
                     {
-                        Icon image = new Icon(imagepath);
-                        return image;
+                        return new Icon(imagepath);
                     }
                     else
                     {
@@ -69,8 +68,7 @@ namespace ObdaTra
                     string imagepath = targetDir + "\\resources\\icons\\critical.ico";
                     if (File.Exists(imagepath))
                     {
-                        Icon ima = new Icon(imagepath);
-                        return ima;
+                        return new Icon(imagepath);
                     }
                     else
                     {
@@ -83,8 +81,7 @@ namespace ObdaTra
                     string imagepath = targetDir + "\\resources\\icons\\warning.ico";
                     if (File.Exists(imagepath))
                     {
-                        Icon ima = new Icon(imagepath);
-                        return ima;
+                        return new Icon(imagepath);
                     }
                     else
                     {
@@ -123,8 +120,7 @@ namespace ObdaTra
                     string imagepath = targetDir + "\\resources\\icons\\chassismanagment.ico";
                     if (File.Exists(imagepath))
                     {
-                        Icon image = new Icon(imagepath);
-                        return image;
+                        return new Icon(imagepath);
                     }
                     else
                     {
@@ -137,8 +133,7 @@ namespace ObdaTra
                     string imagepath = targetDir + "\\resources\\icons\\powersupply.ico";
                     if (File.Exists(imagepath))
                     {
-                        Icon ima = new Icon(imagepath);
-                        return ima;
+                        return new Icon(imagepath);
                     }
 
                     else
@@ -151,8 +146,7 @@ namespace ObdaTra
                     string imagepath = targetDir + "\\resources\\icons\\ethernetmodule.ico";
                     if (File.Exists(imagepath))
                     {
-                        Icon ima = new Icon(imagepath);
-                        return ima;
+                        return new Icon(imagepath);
 
                     }
                     else
@@ -166,8 +160,7 @@ namespace ObdaTra
                     string imagepath = targetDir + "\\resources\\icons\\fans.ico";
                     if (File.Exists(imagepath))
                     {
-                        Icon ima = new Icon(imagepath);
-                        return ima;
+                        return new Icon(imagepath);
                     }
                     else
                     {
@@ -180,8 +173,7 @@ namespace ObdaTra
                     string imagepath = targetDir + "\\resources\\icons\\storagecontrollermodule.ico";
                     if (File.Exists(imagepath))
                     {
-                        Icon ima = new Icon(imagepath);
-                        return ima;
+                        return new Icon(imagepath);
                     }
                     else
                     {
@@ -193,8 +185,7 @@ namespace ObdaTra
                     string imagepath = targetDir + "\\resources\\icons\\server.ico";
                     if (File.Exists(imagepath))
                     {
-                        Icon ima = new Icon(imagepath);
-                        return ima;
+                        return new Icon(imagepath);
                     }
                     else
                     {
@@ -207,8 +198,7 @@ namespace ObdaTra
                     string imagepath = targetDir + "\\resources\\icons\\server.ico";
                     if (File.Exists(imagepath))
                     {
-                        Icon ima = new Icon(imagepath);
-                        return ima;
+                        return new Icon(imagepath);
                     }
                     else
                     {
@@ -221,8 +211,7 @@ namespace ObdaTra
                     string imagepath = targetDir + "\\resources\\icons\\server.ico";
                     if (File.Exists(imagepath))
                     {
-                        Icon ima = new Icon(imagepath);
-                        return ima;
+                        return new Icon(imagepath);
                     }
                     else
                     {
@@ -235,8 +224,7 @@ namespace ObdaTra
                     string imagepath = targetDir + "\\resources\\icons\\server.ico";
                     if (File.Exists(imagepath))
                     {
-                        Icon ima = new Icon(imagepath);
-                        return ima;
+                        return new Icon(imagepath);
                     }
                     else
                     {
@@ -249,8 +237,7 @@ namespace ObdaTra
                     string imagepath = targetDir + "\\resources\\icons\\server.ico";
                     if (File.Exists(imagepath))
                     {
-                        Icon ima = new Icon(imagepath);
-                        return ima;
+                        return new Icon(imagepath);
                     }
                     else
                     {
@@ -263,8 +250,7 @@ namespace ObdaTra
                     string imagepath = targetDir + "\\resources\\icons\\server.ico";
                     if (File.Exists(imagepath))
                     {
-                        Icon ima = new Icon(imagepath);
-                        return ima;
+                        return new Icon(imagepath);
                     }
                     else
                     {
@@ -277,8 +263,7 @@ namespace ObdaTra
                     string imagepath = targetDir + "\\resources\\icons\\virtualdrive.ico";
                     if (File.Exists(imagepath))
                     {
-                        Icon ima = new Icon(imagepath);
-                        return ima;
+                        return new Icon(imagepath);
                     }
                     else
                     {

@@ -122,8 +122,7 @@ namespace ObdaTra
 
 			if (File.Exists(iconpath))
 			{
-				Icon chassisIcon = new Icon(iconpath);
-				return chassisIcon;
+				return new Icon(iconpath);
 			}
 			return Resources.chassisMgt;
 		}
@@ -139,8 +138,7 @@ namespace ObdaTra
 
 			if (File.Exists(iconpath))
 			{
-				Icon chassisIcon = new Icon(iconpath);
-				return chassisIcon;
+				return new Icon(iconpath);
 			}
 			return Resources.coolingmodules;
 		}
@@ -156,8 +154,7 @@ namespace ObdaTra
 
 			if (File.Exists(iconpath))
 			{
-				Icon chassisIcon = new Icon(iconpath);
-				return chassisIcon;
+				return new Icon(iconpath);
 			}
 			return Resources.chassisMgt;
 		}
@@ -173,8 +170,7 @@ namespace ObdaTra
 
 			if (File.Exists(iconpath))
 			{
-				Icon chassisIcon = new Icon(iconpath);
-				return chassisIcon;
+				return new Icon(iconpath);
 			}
 			return Resources.Computemodule;
 		}
@@ -189,8 +185,7 @@ namespace ObdaTra
 
 			if (File.Exists(iconpath))
 			{
-				Icon chassisIcon = new Icon(iconpath);
-				return chassisIcon;
+				return new Icon(iconpath);
 			}
 			return Resources.chassisMgt;
 		}

@@ -62,21 +62,8 @@ namespace ObdaTra
                 /// <returns></returns>
                 private static object SyncUiMethod()
                 {
-                    
-                    ModularCache moduleCache = new ModularCache();
-                   
                     try
                     {
-                        string targetDir = Environment.GetEnvironmentVariable("ModularServerConsole", EnvironmentVariableTarget.Process);
-                        if (string.IsNullOrEmpty(targetDir))
-                        {
-                            targetDir = "C:\\Program Files\\Intel\\ModularServerConsole";
-                        }
-
-                        string modularServerDiscoveryLoc = targetDir + "\\ModularServerDiscovery.exe";
-                        
-
-
                         System.ComponentModel.BackgroundWorker bw = new System.ComponentModel.BackgroundWorker();
                         bw.WorkerReportsProgress = true;
                         bw.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(bw_WorkCompleted);
