@@ -44,7 +44,7 @@ namespace ModularServer.Tests
         }
 
         [Fact]
-        public void A2_ListsTheChassisModulesWithTheirHealth()
+        public void ListsTheChassisModulesWithTheirHealth()
         {
             // The first answer for a device counts, so these come before the healthy defaults.
             Chassis chassis = new Chassis().Status(3, 2, "warning", "Link down").Status(12, 3, "Critical", "Stalled");
@@ -71,7 +71,7 @@ namespace ModularServer.Tests
         }
 
         [Fact]
-        public void A2_AtStartASavedModuleThatNoLongerAnswersIsCleared()
+        public void AtStartASavedModuleThatNoLongerAnswersIsCleared()
         {
             using (TestInstall install = new TestInstall())
             {
@@ -109,7 +109,7 @@ namespace ModularServer.Tests
         }
 
         [Fact]
-        public void A3_ListsTheRoleServersAndKeepsThemInTheRoleFiles()
+        public void ListsTheRoleServersAndKeepsThemInTheRoleFiles()
         {
             using (TestInstall install = Saved(Servers()))
             {
@@ -136,7 +136,7 @@ namespace ModularServer.Tests
         }
 
         [Fact]
-        public void A4_TheRoleServersVirtualDrivesFormTheVirtualDriveRow()
+        public void TheRoleServersVirtualDrivesFormTheVirtualDriveRow()
         {
             using (TestInstall install = Saved(Servers()))
             {

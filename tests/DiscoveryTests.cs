@@ -17,7 +17,7 @@ namespace ModularServer.Tests
         }
 
         [Fact]
-        public void D1_OpensWithTextFromTheInstallFolderResources()
+        public void OpensWithTextFromTheInstallFolderResources()
         {
             using (new TestInstall())
             using (Discovery form = new Discovery())
@@ -33,7 +33,7 @@ namespace ModularServer.Tests
         }
 
         [Fact]
-        public void D1_WithoutInstallFolderReportsResourceFilesNotFound()
+        public void WithoutInstallFolderReportsResourceFilesNotFound()
         {
             Environment.SetEnvironmentVariable("ModularServerConsole", null);
             FieldInfo error = typeof(Discovery).GetField("errorOccured", BindingFlags.Static | BindingFlags.NonPublic);
@@ -108,7 +108,7 @@ namespace ModularServer.Tests
         }
 
         [Fact]
-        public void D2_ByAddressSavesTheModuleHoldingThisMachine()
+        public void ByAddressSavesTheModuleHoldingThisMachine()
         {
             using (TestInstall install = new TestInstall())
             {
@@ -123,7 +123,7 @@ namespace ModularServer.Tests
         }
 
         [Fact]
-        public void D3_ByHostNameSavesTheResolvedAddress()
+        public void ByHostNameSavesTheResolvedAddress()
         {
             using (TestInstall install = new TestInstall())
             {
@@ -138,7 +138,7 @@ namespace ModularServer.Tests
         }
 
         [Fact]
-        public void D4_ByRangeSavesTheFirstConfirmedAddress()
+        public void ByRangeSavesTheFirstConfirmedAddress()
         {
             using (TestInstall install = new TestInstall())
             {
@@ -156,7 +156,7 @@ namespace ModularServer.Tests
         [Theory]
         [InlineData("127.0.0.5", null)]
         [InlineData("127.0.0.2", "127.0.0.8")]
-        public void D5_AnAddressAlreadySavedIsReportedAndKept(string address, string end)
+        public void AnAddressAlreadySavedIsReportedAndKept(string address, string end)
         {
             using (TestInstall install = new TestInstall())
             {
@@ -178,7 +178,7 @@ namespace ModularServer.Tests
         [InlineData("127.0.0.7", null, "public", "The entered management module does not manage this system.")]
         [InlineData("127.0.0.1", "127.0.0.3", "public", "The entered IP address is not a modular server, or the community string does not match.")]
         [InlineData("nosuchhost", null, "public", "The entered host name is not a modular server, or the community string does not match.")]
-        public void D6_RefusalsShowTheirMessageAndSaveNoAddress(string address, string end, string community, string message)
+        public void RefusalsShowTheirMessageAndSaveNoAddress(string address, string end, string community, string message)
         {
             using (TestInstall install = new TestInstall())
             {

@@ -45,7 +45,7 @@ namespace ModularServer.Tests
         }
 
         [Fact]
-        public void A1_PageIsNamedFromResourcesIniKeyOne()
+        public void PageIsNamedFromResourcesIniKeyOne()
         {
             using (TestInstall install = new TestInstall())
             {
@@ -71,7 +71,7 @@ namespace ModularServer.Tests
         }
 
         [Fact]
-        public void A5_ColumnsBindNameAndStatusWithIcons()
+        public void ColumnsBindNameAndStatusWithIcons()
         {
             using (TestInstall install = new TestInstall())
             {
@@ -96,7 +96,7 @@ namespace ModularServer.Tests
         }
 
         [Fact]
-        public void A6_RowsAreGroupedByTypeWithGroupIcons()
+        public void RowsAreGroupedByTypeWithGroupIcons()
         {
             using (TestInstall install = AddinTests.Saved(AddinTests.Servers()))
             {
@@ -125,7 +125,7 @@ namespace ModularServer.Tests
         [InlineData("Fans", "I/O Fan", "Temperature", "32 °C")]
         [InlineData("Server 1", "Server Information", "Memory", "8 GB")]
         [InlineData("Virtual Drive", "Virtual Drive : vd1", "Assigned Server Name", "srv1")]
-        public void A7_DetailsOfEachRowKind(string rowName, string group, string line, string value)
+        public void DetailsOfEachRowKind(string rowName, string group, string line, string value)
         {
             using (TestInstall install = AddinTests.Saved(AddinTests.Servers()))
             {
@@ -138,7 +138,7 @@ namespace ModularServer.Tests
         }
 
         [Fact]
-        public void A7_AnUnknownRowShowsDisplayError()
+        public void AnUnknownRowShowsDisplayError()
         {
             using (new TestInstall())
             {
@@ -150,7 +150,7 @@ namespace ModularServer.Tests
         [Theory]
         [InlineData(0, true)]
         [InlineData(1, false)]
-        public void A8_DiscoverRunsTheDialogAndRefreshesOnlyOnSuccess(int exitCode, bool refreshed)
+        public void DiscoverRunsTheDialogAndRefreshesOnlyOnSuccess(int exitCode, bool refreshed)
         {
             using (TestInstall install = new TestInstall())
             {
@@ -168,7 +168,7 @@ namespace ModularServer.Tests
         }
 
         [Fact]
-        public void A9_LaunchPassesTheSavedAddressToUILauncher()
+        public void LaunchPassesTheSavedAddressToUILauncher()
         {
             using (TestInstall install = new TestInstall())
             {
